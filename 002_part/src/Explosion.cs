@@ -4,7 +4,7 @@ public class Explosion : MonoBehaviour {
 	float fps=15f;
 	int fr=1; //старт спрайта 001
 	public int frame=5;
-	public TileMap Map;//карта для работы с массивом
+	public map Map;//карта для работы с массивом
 	public int PosX;//координаты этого спрайта в массиве карты
 	public int PosY;
 	

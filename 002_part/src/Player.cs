@@ -42,7 +42,7 @@ public class Player : MonoBehaviour {
     public int power;
     public bool Key;
     public bool Door;
-    public TileMap Map;
+    public map Map;
 
     public int PosX;
     public int PosY;

@@ -13,7 +13,7 @@ public class cross : MonoBehaviour {
     private Dictionary<int, string> mapForTouch;
     private bool isDesktop;
     private string Touchstr = string.Empty;
-    public pers unit;
+    public Player unit;
 
     private void Start () {
         mapForTouch = new Dictionary<int, string>();
@@ -66,7 +66,7 @@ public class cross : MonoBehaviour {
                         }
                         break;
                     } else if (hit.collider.gameObject.name == "cros_u") {
-                        unit.GO_UP = true;
+                        unit.WantsUp = true;
                         if (!mapForTouch.ContainsKey(touch.fingerId)) {
                             mapForTouch.Add(touch.fingerId, "cros_BTN");
                         }
@@ -94,22 +94,22 @@ public class cross : MonoBehaviour {
                                 unit.GO_DOWN = true;
                                 unit.GO_LEFT = false;
                                 unit.GO_RIGHT = false;
-                                unit.GO_UP = false;
+                                unit.WantsUp = false;
                                 break;
                             } else if (hit.collider.gameObject.name == "cros_l") {
                                 unit.GO_LEFT = true;
                                 unit.GO_DOWN = false;
                                 unit.GO_RIGHT = false;
-                                unit.GO_UP = false;
+                                unit.WantsUp = false;
                                 break;
                             } else if (hit.collider.gameObject.name == "cros_r") {
                                 unit.GO_RIGHT = true;
                                 unit.GO_DOWN = false;
                                 unit.GO_LEFT = false;
-                                unit.GO_UP = false;
+                                unit.WantsUp = false;
                                 break;
                             } else if (hit.collider.gameObject.name == "cros_u") {
-                                unit.GO_UP = true;
+                                unit.WantsUp = true;
                                 unit.GO_DOWN = false;
                                 unit.GO_LEFT = false;
                                 unit.GO_RIGHT = false;
@@ -134,7 +134,7 @@ public class cross : MonoBehaviour {
                                 unit.GO_DOWN = false;
                                 unit.GO_LEFT = false;
                                 unit.GO_RIGHT = false;
-                                unit.GO_UP = false;
+                                unit.WantsUp = false;
                             mapForTouch.Remove (touch.fingerId);
                             break;
                         } else if (touchname == "fire_btn") {
@@ -168,7 +168,7 @@ public class cross : MonoBehaviour {
                     unit.GO_DOWN = true;
                     unit.GO_LEFT = false;
                     unit.GO_RIGHT = false;
-                    unit.GO_UP = false;
+                    unit.WantsUp = false;
                     // Remembers the last control touched, so the release below can clear it
                     // wherever the cursor is by then.
                     Touchstr = "cros_BTN";
@@ -177,18 +177,18 @@ public class cross : MonoBehaviour {
                     unit.GO_LEFT = true;
                     unit.GO_DOWN = false;
                     unit.GO_RIGHT = false;
-                    unit.GO_UP = false;
+                    unit.WantsUp = false;
                     Touchstr = "cros_BTN";
                     break;
                 } else if (hitt.collider.gameObject.name == "cros_r") {
                     unit.GO_RIGHT = true;
                     unit.GO_DOWN = false;
                     unit.GO_LEFT = false;
-                    unit.GO_UP = false;
+                    unit.WantsUp = false;
                     Touchstr = "cros_BTN";
                     break;
                 } else if (hitt.collider.gameObject.name == "cros_u") {
-                    unit.GO_UP = true;
+                    unit.WantsUp = true;
                     unit.GO_DOWN = false;
                     unit.GO_LEFT = false;
                     unit.GO_RIGHT = false;
@@ -212,7 +212,7 @@ public class cross : MonoBehaviour {
                 unit.GO_DOWN = false;
                 unit.GO_LEFT = false;
                 unit.GO_RIGHT = false;
-                unit.GO_UP = false;
+                unit.WantsUp = false;
                 Touchstr = string.Empty;
             } else if (Touchstr == "fire_btn") {
                 unit.FIRE_BTN = false;
@@ -236,7 +236,7 @@ public class cross : MonoBehaviour {
             unit.GO_LEFT = true;
         }
         if (Input.GetKeyDown (KeyCode.W)) {
-            unit.GO_UP = true;
+            unit.WantsUp = true;
         }
         if (Input.GetKeyDown (KeyCode.S)) {
             unit.GO_DOWN = true;
@@ -256,7 +256,7 @@ public class cross : MonoBehaviour {
             unit.GO_LEFT = false;
         }
         if (Input.GetKeyUp (KeyCode.W)) {
-            unit.GO_UP = false;
+            unit.WantsUp = false;
         }
         if (Input.GetKeyUp (KeyCode.S)) {
             unit.GO_DOWN = false;

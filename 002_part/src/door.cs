@@ -11,7 +11,7 @@ public class door : MonoBehaviour {
     void FixedUpdate () {
         // Looks up "Pers" on every physics step. Once enabled, the collider is never turned off
         // here.
-        if (GameObject.Find("Pers").GetComponent<pers> ().Key == true) {
+        if (GameObject.Find("Pers").GetComponent<Player> ().Key == true) {
             if(GetComponent<Collider2D>().enabled == false){
                 GetComponent<Collider2D>().enabled = true;
             }

@@ -10,7 +10,7 @@ public class Game : MScene
     public GameObject finish;
 
     public GameObject Pers;
-    public TileMap    Map;
+    public map        Map;
 
     public bool sortByLayer = true;
     

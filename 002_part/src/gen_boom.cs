@@ -27,14 +27,14 @@ public class gen_boom : MonoBehaviour {
 		gObj.transform.position = position;
 		objTransform.position = position;
 		
-		gObj.GetComponent<boom> ().PosX = PosX;
-		gObj.GetComponent<boom> ().PosY = PosY;
+		gObj.GetComponent<Explosion> ().PosX = PosX;
+		gObj.GetComponent<Explosion> ().PosY = PosY;
 		
-		gObj.GetComponent<boom> ().Map = Map;
+		gObj.GetComponent<Explosion> ().Map = Map;
 		
 		// The player's power replaces the default of 5. Arms use i < power, so power 5 reaches at
 		// most 4 tiles in each direction.
-		power = GameObject.Find ("Pers").GetComponent<pers> ().power;
+		power = GameObject.Find ("Pers").GetComponent<Player> ().power;
 			
 		int i;
 		//spawn right
@@ -43,9 +43,9 @@ public class gen_boom : MonoBehaviour {
 			if(PosX + i < Map.sizeX - 1){
 				gObj = Instantiate (Resources.Load ("game/boom")) as GameObject;
 				gObj.transform.position = new Vector3 ( -6f + Map.TileWidth * (PosX + i), -3f + Map.TileHeight * PosY, 0f);
-				gObj.GetComponent<boom> ().PosX = PosX + i;
-				gObj.GetComponent<boom> ().PosY = PosY;
-				gObj.GetComponent<boom> ().Map = Map;
+				gObj.GetComponent<Explosion> ().PosX = PosX + i;
+				gObj.GetComponent<Explosion> ().PosY = PosY;
+				gObj.GetComponent<Explosion> ().Map = Map;
 				
 				gObj.transform.parent = this.transform;
 				// The blocking cell itself still gets a blast tile before the arm stops. For
@@ -64,9 +64,9 @@ public class gen_boom : MonoBehaviour {
 			if(PosX - i > 0){
 				gObj = Instantiate (Resources.Load ("game/boom")) as GameObject;
 				gObj.transform.position = new Vector3 ( -6f + Map.TileWidth * (PosX - i), -3f + Map.TileHeight * PosY, 0f);
-				gObj.GetComponent<boom> ().PosX = PosX - i;
-				gObj.GetComponent<boom> ().PosY = PosY;
-				gObj.GetComponent<boom> ().Map = Map;
+				gObj.GetComponent<Explosion> ().PosX = PosX - i;
+				gObj.GetComponent<Explosion> ().PosY = PosY;
+				gObj.GetComponent<Explosion> ().Map = Map;
 				
 				gObj.transform.parent = this.transform;
 				if(Map.Map[PosX - i,PosY] != 0){
@@ -83,9 +83,9 @@ public class gen_boom : MonoBehaviour {
 			if(PosY + i < Map.sizeY - 1){
 				gObj = Instantiate (Resources.Load ("game/boom")) as GameObject;
 				gObj.transform.position = new Vector3 ( -6f + Map.TileWidth * PosX, -3f + Map.TileHeight * (PosY + i), 0f);
-				gObj.GetComponent<boom> ().PosX = PosX;
-				gObj.GetComponent<boom> ().PosY = PosY + i;
-				gObj.GetComponent<boom> ().Map = Map;
+				gObj.GetComponent<Explosion> ().PosX = PosX;
+				gObj.GetComponent<Explosion> ().PosY = PosY + i;
+				gObj.GetComponent<Explosion> ().Map = Map;
 
 				gObj.transform.parent = this.transform;
 				if(Map.Map[PosX,PosY + i] != 0){
@@ -102,9 +102,9 @@ public class gen_boom : MonoBehaviour {
 			if(PosY - i > 0){
 				gObj = Instantiate (Resources.Load ("game/boom")) as GameObject;
 				gObj.transform.position = new Vector3 ( -6f + Map.TileWidth * PosX, -3f + Map.TileHeight * (PosY - i), 0f);
-				gObj.GetComponent<boom> ().PosX = PosX;
-				gObj.GetComponent<boom> ().PosY = PosY - i;
-				gObj.GetComponent<boom> ().Map = Map;
+				gObj.GetComponent<Explosion> ().PosX = PosX;
+				gObj.GetComponent<Explosion> ().PosY = PosY - i;
+				gObj.GetComponent<Explosion> ().Map = Map;
 
 				gObj.transform.parent = this.transform;
 				if(Map.Map[PosX,PosY - i] != 0){

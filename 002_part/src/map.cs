@@ -16,7 +16,7 @@ public class map : MonoBehaviour {
     public float XMin;
     public float YMax;
     public float YMin;	
-    public pers Pers;
+    public Player Pers;
 
 	public bool Key = true;
 	public bool door = true;

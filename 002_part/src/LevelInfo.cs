@@ -1,0 +1,6 @@
+/// <summary>
+/// One level of the level list.
+/// </summary>
+public class LevelInfo
+{
+}

@@ -1,0 +1,27 @@
+// Stand-in for the engine's Rect.
+namespace UnityEngine
+{
+    public struct Rect
+    {
+        public float x;
+        public float y;
+        public float width;
+        public float height;
+
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+
+        public float xMax { get { return x + width; } }
+        public float yMax { get { return y + height; } }
+
+        public void Set(float x, float y, float width, float height)
+        {
+            this = new Rect(x, y, width, height);
+        }
+    }
+}

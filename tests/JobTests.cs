@@ -1,0 +1,10 @@
+using Xunit;
+
+public class JobTests
+{
+    [Fact]
+    public void placeholder()
+    {
+        Assert.True(true);
+    }
+}
