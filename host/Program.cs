@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -61,9 +62,9 @@ public class Program
                 run("frames 1");
                 break;
             case "drag":
-                GameObject slider = find(a, 1);
+                GameObject slider = GameObject.Find(a[1]);
                 float width = slider.GetComponent<BoxCollider2D>().size.x;
-                Vector3 at = slider.transform.position + new Vector3(width * (float.Parse(a[2]) - 0.5f), 0, 0);
+                Vector3 at = slider.transform.position + new Vector3(width * (float.Parse(a[2], CultureInfo.InvariantCulture) - 0.5f), 0, 0);
                 Input.mousePosition = Camera.main.WorldToScreenPoint(at);
                 Input.mouseHeld = Input.mouseDown = true;
                 run("frames 1");

@@ -40,17 +40,16 @@ public class Explosion : MonoBehaviour {
 		int rand;  //число для проверки шанса
 		// The integer range excludes 10, so rand is 1..9 and a bonus drops one time in nine.
 		rand=Random.Range(1,10); //выбрать от 1 до 9
-		Vector3 key,exit;  //следим не совпало ли с координатами ключа и двери
+		Vector3 exit;  //следим не совпало ли с координатами ключа и двери
 		if(rand==1){  //если рандом выпал, то ставим бонус
-			// Objects "key(Clone)", "door(Clone)" and "bonuss" must exist here, or Find returns
-			// null.
-			key=GameObject.Find("key(Clone)").transform.position;
+			// Objects "door(Clone)" and "bonuss" must exist here; the key is gone once taken.
+			GameObject keyObj=GameObject.Find("key(Clone)");
 			exit=GameObject.Find("door(Clone)").transform.position;
 			Bonus=Instantiate(Resources.Load("game/bonus")) as GameObject;//бонус спрайт
 			Bonus.transform.position= new Vector3(-6f+Map.TileWidth*PosX,-3f+Map.TileHeight*PosY,0f); //координаты бонуса
 			Bonus.transform.parent=GameObject.Find("bonuss").transform;
 			// A bonus is never left on the key or door cell.
-			if(key==Bonus.transform.position){ //если совпало с координатами ключа сразу удаляем
+			if(keyObj && keyObj.transform.position==Bonus.transform.position){ //если совпало с координатами ключа сразу удаляем
 				Destroy(Bonus.gameObject); 
 			}
 			if(exit==Bonus.transform.position){ //если совпало с координатами входа сразу удаляем

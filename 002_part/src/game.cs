@@ -96,7 +96,7 @@ public class Game : MScene
         {
             // Stars for a won level equal the player's remaining lives at the door.
             MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
-            MApplication.instance.profile.levels = MApplication.instance.currentLevel + 1;
+            MApplication.instance.profile.levels = Mathf.Max(MApplication.instance.profile.levels, MApplication.instance.currentLevel + 2);
             
 
             // A win carries the player's BombMax, speed and power into the next level. A loss
