@@ -25,7 +25,6 @@ public class Scenes
         p.replayBtn = button("replayBtn", pause.transform, 2, -1, -0.1f);
 
         GameObject finish = obj("Finish", null, 0, 0, 0);
-        sprite(finish, "img/popup");
         finish.AddComponent<MFinish>().label = label("label", finish.transform, 0, 1, -0.1f);
         finish.AddComponent<FullScreenBanner>().DebugMode = true;
 

@@ -83,6 +83,16 @@ public class JobTests
         return Frames.scene.Where(g => g.name == name).Select(g => Math.Round(g.transform.position.x + 6) + "," + Math.Round(g.transform.position.y + 3)).OrderBy(c => c).ToArray();
     }
 
+    /// <summary>A bonus of a type laid on the player's cell.</summary>
+    static void give(int type)
+    {
+        GameObject b = drop("bonus", 20, 10);
+        play("frames 1");
+        b.GetComponent<bonus>().type = type;
+        b.transform.position = player.transform.position;
+        play("frames 1");
+    }
+
     /// <summary>From the start, takes a key laid on the next cell, then walks into the door beyond.</summary>
     static void takeKeyAndDoor()
     {
@@ -283,5 +293,228 @@ public class JobTests
         play("screen 720 1280", "frames 1");
         Assert.Equal(new[] { 720, 1280, 1f }, new[] { app.appWidth, app.appHeight, app.scaleFactor });
         Assert.Equal(6.4f, Camera.main.orthographicSize, 3);
+    }
+
+    // Rules
+
+    [Fact]
+    public void titleFollowsTheSystemLanguage()
+    {
+        foreach (string[] t in new[] { new[] { "Chinese", "地雷炸人" }, new[] { "Japanese", "ボンバーマイン" }, new[] { "Korean", "폭격" }, new[] { "English", "" } })
+        {
+            play("language " + t[0], "click SettingsBtn", "keydown Escape", "frames 1");
+            Assert.Equal(t[1], text("LogoLbl"));
+            Assert.Equal(t[1] == "", GameObject.Find("LogoSpr").GetComponent<SpriteRenderer>().enabled);
+        }
+        play("keydown Escape", "frames 1");
+        Assert.True(Frames.quit);
+        Assert.EndsWith("quit\n", printed);
+    }
+
+    [Fact]
+    public void muteTogglesAllOrNothingAndSlidersDimTheirButton()
+    {
+        play("click SettingsBtn", "drag SoundSlider 0.4", "click SoundBtn");
+        Assert.Equal(new[] { 0, 0, 0.5f }, new[] { MSound.volume, GameObject.Find("SoundSlider").GetComponent<MSlider>().value, GameObject.Find("SoundBtn").GetComponent<MButton>().alpha });
+        play("click SoundBtn");
+        Assert.Equal(new[] { 1, 1, 1f }, new[] { MSound.volume, app.profile.soundVolume, GameObject.Find("SoundBtn").GetComponent<MButton>().alpha });
+        play("click MusicBtn");
+        Assert.Equal(new[] { 0, 0, 0.5f }, new[] { MMusic.volume, app.profile.musicVolume, GameObject.Find("MusicBtn").GetComponent<MButton>().alpha });
+        play("drag MusicSlider 0.5");
+        Assert.Equal(1f, GameObject.Find("MusicBtn").GetComponent<MButton>().alpha);
+        play("drag MusicSlider 0");
+        Assert.Equal(new[] { 0, 0.5f }, new[] { MMusic.volume, GameObject.Find("MusicBtn").GetComponent<MButton>().alpha });
+    }
+
+    [Fact]
+    public void shutLevelsIgnoreClicksAndButtonsFollowTheScreenSize()
+    {
+        play("click PlayBtn");
+        int before = printed.Length;
+        play("click tile(Clone) 3");
+        Assert.Equal("Levels", Frames.loaded);
+        Assert.DoesNotContain("sound", printed.Substring(before));
+        float x = nth("tile(Clone)", 2).transform.position.x;
+        play("screen 1600 720", "frames 1");
+        Assert.NotEqual(x, nth("tile(Clone)", 2).transform.position.x);
+        play("click BackBtn");
+        Assert.Equal("Menu", Frames.loaded);
+    }
+
+    [Fact]
+    public void themeAndMapSizeFollowTheLevel()
+    {
+        foreach (int[] t in new[] { new[] { 4, 1, 25 }, new[] { 5, 2, 30 }, new[] { 14, 3, 35 }, new[] { 15, 4, 40 }, new[] { 23, 4, 45 }, new[] { 24, 1, 45 }, new[] { 30, 3, 25 } })
+        {
+            loadLevel(t[0]);
+            Assert.Equal("back" + t[1], GameObject.Find("Back").GetComponent<SpriteRenderer>().sprite.name);
+            Assert.Equal(new[] { t[1], t[2], t[2] - 5 }, new[] { app.TypeGame, grid.sizeX, grid.sizeY });
+        }
+    }
+
+    [Fact]
+    public void mapHasBorderPillarAndBottomWallsHiddenDoorAndKeyMonstersAndAFreeStart()
+    {
+        loadLevel(2);
+        int[,] c = grid.Map;
+        for (int i = 0; i < 25; i++)
+            for (int j = 0; j < 20; j++)
+                if (i == 0 || i == 24 || j < 6 || j == 19 || i % 2 == 0 && j % 2 == 0 && !(i == 2 && j == 18)) Assert.Equal(2, c[i, j]);
+        foreach (string hidden in new[] { "door(Clone)", "key(Clone)" })
+        {
+            string cell = cells(hidden)[0];
+            Assert.Contains(cell, cells("brick(Clone)"));
+            Assert.Equal(1, c[int.Parse(cell.Split(',')[0]), int.Parse(cell.Split(',')[1])]);
+        }
+        Assert.Equal(3, count("Monster(Clone)"));
+        Assert.Equal(new[] { 0, 0, 0 }, new[] { c[1, 18], c[1, 17], c[2, 18] });
+    }
+
+    [Fact]
+    public void bombsBlockTheirCellStopAtBombMaxGoOldestFirstAndChain()
+    {
+        app.BombMax = 2;
+        startLevel(1);
+        walk("D", 20);
+        play("keydown Space", "frames 1", "keyup Space");
+        walk("D", 20);
+        play("keydown Space", "frames 1", "keyup Space", "keydown A", "frames 10", "keyup A", "keydown Space", "frames 1", "keyup Space");
+        Assert.Equal(new[] { "2,18", "3,18" }, cells("bomb(Clone)"));
+        Assert.Equal(3, player.PosX);
+        walk("S", 40);
+        play("keydown F", "frames 1");
+        Assert.Equal(new[] { "3,18" }, cells("bomb(Clone)"));
+        play("frames 3");
+        Assert.Empty(cells("bomb(Clone)"));
+        Assert.Contains("3,17", cells("boom(Clone)"));
+        Assert.Equal(3, player.life);
+    }
+
+    [Fact]
+    public void bonusesAddBombsPowerAndSpeedUpToItsCap()
+    {
+        startLevel(1);
+        foreach (int type in new[] { 1, 2, 3, 3, 3 }) give(type);
+        Assert.Equal(new object[] { 2, 3, 0.1f }, new object[] { player.BombMax, player.power, player.speed });
+        Assert.Equal(new[] { "x 2", "x 2", "x 3" }, new[] { "BombLbl", "PowerLbl", "SpeedLbl" }.Select(text));
+    }
+
+    [Fact]
+    public void aBlastDropsABonusOnTheFreedCellOnceTheKeyIsTakenButNeverOnTheKeysCell()
+    {
+        foreach (bool taken in new[] { false, true })
+        {
+            play("seed 1");
+            loadLevel(0);
+            put("key(Clone)", 2, taken ? 18 : 17);
+            walk("D", 20);
+            play("keydown Space", "frames 1", "keyup Space");
+            walk("D", 20);
+            walk("S", 20);
+            play("seed 14", "keydown F", "frames 3");
+            Assert.Equal(0, grid.Map[2, 17]);
+            Assert.Equal(taken ? new[] { "2,17" } : new string[0], cells("bonus(Clone)"));
+        }
+        Assert.DoesNotContain("exception", printed);
+    }
+
+    [Fact]
+    public void hitsAreIgnoredWhileTheShieldBlinksAndAMonsterKillsAfter()
+    {
+        startLevel(1);
+        play("keydown Space", "frames 1", "keyup Space", "keydown F", "frames 30");
+        put("Monster(Clone)", 1, 18);
+        play("frames 2");
+        Assert.Equal(3, player.life);
+        put("Monster(Clone)", 20, 10);
+        play("frames 120");
+        put("Monster(Clone)", 1, 18);
+        play("frames 1");
+        Assert.Equal(2, player.life);
+    }
+
+    [Fact]
+    public void theDoorNeedsTheKey()
+    {
+        startLevel(1);
+        put("door(Clone)", 2, 18);
+        walk("D", 20);
+        Assert.Equal(new[] { 2, 0 }, new[] { player.PosX, count("Finish(Clone)") });
+        Assert.False(player.Door);
+    }
+
+    [Fact]
+    public void aLossShowsLoseAndResetsTheCarriedStats()
+    {
+        app.BombMax = 2;
+        startLevel(1);
+        player.life = 1;
+        play("frames 130", "keydown Space", "frames 1", "keyup Space", "keydown F", "frames 3");
+        Assert.Equal("You lose!", GameObject.Find("Finish(Clone)").GetComponent<MFinish>().label.text);
+        Assert.Equal(new object[] { 1, 0.05f, 2, 1 }, new object[] { app.BombMax, app.speed, app.power, app.profile.levels });
+    }
+
+    [Fact]
+    public void theAdShowsSuccessOnAndroidAndWinningAgainShutsNoLevel()
+    {
+        play("platform Android");
+        app.profile.levels = 3;
+        startLevel(1);
+        takeKeyAndDoor();
+        Assert.Equal(3, app.profile.levels);
+        Assert.Equal(new[] { "Success!" }, GUI.labels);
+        Assert.Contains("android com.am.unity.Events.showInterstitial", printed);
+    }
+
+    [Fact]
+    public void padIsReadByMouseOnDesktopAndByTouchElsewhere()
+    {
+        play("platform Android");
+        startLevel(1);
+        Assert.False(app.isDesktop());
+        play("mousedown cros_r", "frames 20", "mouseup", "frames 30");
+        Assert.Equal(1, player.PosX);
+        play("touch 0 began cros_r", "frames 20", "touch 0 ended cros_r", "frames 30");
+        Assert.Equal(2, player.PosX);
+        foreach (string desktop in new[] { "WindowsPlayer", "WindowsEditor", "WindowsWebPlayer", "OSXPlayer", "OSXWebPlayer" })
+        {
+            play("platform " + desktop);
+            Assert.True(app.isDesktop());
+        }
+    }
+
+    [Fact]
+    public void pauseOpensOnceAndItsButtonsReplayGoToMenuOrCloseOnBack()
+    {
+        startLevel(1);
+        play("keydown Escape", "frames 1", "click PauseBtn");
+        Assert.Equal(1, count("Pause(Clone)"));
+        play("keydown Escape", "frames 1");
+        Assert.Equal(0, count("Pause(Clone)"));
+        Assert.False(app.pause);
+        play("click PauseBtn", "click replayBtn");
+        Assert.Equal(new object[] { "Game", 0, false }, new object[] { Frames.loaded, count("Pause(Clone)"), app.pause });
+        play("click PauseBtn", "click menuBtn");
+        Assert.Equal("Menu", Frames.loaded);
+    }
+
+    [Fact]
+    public void applicationKeepsLevelsLocalisationAndProfileVolumes()
+    {
+        app.profile.soundVolume = 0.25f;
+        app.profile.musicVolume = 0;
+        fresh();
+        Assert.NotNull(app);
+        Assert.Equal(new[] { 0.25f, 0 }, new[] { MSound.volume, MMusic.volume });
+        Assert.Equal("You win!", Localization.getText("win"));
+        foreach (int level in new[] { -1, 0, 15, 16 })
+        {
+            app.currentLevel = level;
+            Assert.Equal(level >= 0 && level < 16, app.currentLevelInfo != null);
+        }
+        app.pause = true;
+        Assert.Equal(0, Time.timeScale);
+        app.pause = false;
+        Assert.Equal(1, Time.timeScale);
     }
 }
