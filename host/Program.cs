@@ -56,7 +56,7 @@ public class Program
                 Input.mouseUp = true;
                 break;
             case "click":
-                run("mousedown " + line.Substring(6));
+                run("mousedown " + string.Join(" ", a, 1, a.Length - 1));
                 run("frames 1");
                 run("mouseup");
                 run("frames 1");

@@ -18,7 +18,7 @@ public class TextScreen
         Console.WriteLine("scene " + Frames.loaded + ", camera " + Camera.main.transform.position + (Time.timeScale == 0 ? ", paused" : ""));
         GameObject mapObject = GameObject.Find("map");
         if (mapObject) grid(mapObject.GetComponent<map>());
-        foreach (GameObject g in Frames.scene.ToList())
+        foreach (GameObject g in Frames.scene)
         {
             if (mapObject && (tags.Contains(g.tag) || g.name == "Pers")) continue;
             string line = "";
