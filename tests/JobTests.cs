@@ -476,6 +476,8 @@ public class JobTests
         Assert.Equal(1, player.PosX);
         play("touch 0 began cros_r", "frames 20", "touch 0 ended cros_r", "frames 30");
         Assert.Equal(2, player.PosX);
+        play("touch 0 began cros_r", "frames 1", "touch 0 ended LifeLbl", "frames 1");
+        Assert.False(player.GO_RIGHT);
         foreach (string desktop in new[] { "WindowsPlayer", "WindowsEditor", "WindowsWebPlayer", "OSXPlayer", "OSXWebPlayer" })
         {
             play("platform " + desktop);

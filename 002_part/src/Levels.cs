@@ -93,7 +93,7 @@ public class Levels : MScene
     {
         base.OnResize();
         float h = getButton("BackBtn").height * 1.1f;
-        float w = MApplication.instance.worldViewArea.width / cols;
+        float w = MApplication.instance.worldViewArea.width / cols / 1.1f;
         float h2 = (MApplication.instance.worldViewArea.height - h) / raws;
         for (int r = 0; r < raws; ++r)
         {
@@ -104,8 +104,8 @@ public class Levels : MScene
                 GameObject g = btns[r * cols + c];
                 MButton btn = g.GetComponent(typeof(MButton)) as MButton;
 
-                btn.x = MApplication.instance.worldViewArea.x + w * (c + 0.5f);
-                btn.y = MApplication.instance.worldViewArea.yMax - h - h2 * (r + 0.5f);
+                btn.x = MApplication.instance.worldViewArea.x + w * (c + 0.75f);
+                btn.y = MApplication.instance.worldViewArea.yMax - h - h2 * (r + 0.4f);
             }
         }
     }

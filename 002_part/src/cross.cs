@@ -40,6 +40,28 @@ public class cross : MonoBehaviour {
         // Every hit under each finger is checked. The first recognised control wins and the break
         // stops the search for that finger.
         foreach (Touch touch in Input.touches) {
+            // A lifted finger is released wherever it is, even with no control under it.
+            if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
+                string touchname = string.Empty;
+                if (mapForTouch.TryGetValue(touch.fingerId, out touchname)) {
+                    // Lifting the pad finger clears all four directions, including any another
+                    // finger had set by pressing.
+                    if (touchname == "cros_BTN") {
+                            unit.GO_DOWN = false;
+                            unit.GO_LEFT = false;
+                            unit.GO_RIGHT = false;
+                            unit.WantsUp = false;
+                        mapForTouch.Remove (touch.fingerId);
+                    } else if (touchname == "fire_btn") {
+                        unit.FIRE_BTN = false;
+                        mapForTouch.Remove (touch.fingerId);
+                    } else if (touchname == "detonat_btn") {
+                        unit.DETONATE_BTN = false;
+                        mapForTouch.Remove (touch.fingerId);
+                    }
+                }
+                continue;
+            }
             Ray dirr = Camera.main.ScreenPointToRay (touch.position);
             foreach (RaycastHit2D hit in Physics2D.RaycastAll(dirr.origin, dirr.direction)) {
                 // A press sets one direction without clearing the others, so a second finger can
@@ -124,30 +146,6 @@ public class cross : MonoBehaviour {
                             unit.DETONATE_BTN = true;
                             break;
                         }
-                    }
-                } else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
-                    string touchname = string.Empty;
-                    if (mapForTouch.TryGetValue(touch.fingerId, out touchname)) {
-                        // Lifting the pad finger clears all four directions, including any another
-                        // finger had set by pressing.
-                        if (touchname == "cros_BTN") {
-                                unit.GO_DOWN = false;
-                                unit.GO_LEFT = false;
-                                unit.GO_RIGHT = false;
-                                unit.WantsUp = false;
-                            mapForTouch.Remove (touch.fingerId);
-                            break;
-                        } else if (touchname == "fire_btn") {
-                            unit.FIRE_BTN = false;
-                            mapForTouch.Remove (touch.fingerId);
-                            break;
-                        } else if (touchname == "detonat_btn") {
-                            unit.DETONATE_BTN = false;
-                            mapForTouch.Remove (touch.fingerId);
-                            break;
-                        }
-                        // Once a tracked finger is handled, the remaining hits are not examined.
-                        break;
                     }
                 }
             }
