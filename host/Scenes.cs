@@ -122,8 +122,9 @@ public class Scenes
         sound("win");
         sound("death");
         sound("takebonus");
-        obj("Music", null, 0, 0, 0).AddComponent<AudioSource>();
-        GameObject.Find("Music").AddComponent<MMusic>();
+        GameObject music = obj("Music", null, 0, 0, 0);
+        music.AddComponent<AudioSource>();
+        music.AddComponent<MMusic>();
     }
 
     /// <summary>
@@ -184,8 +185,9 @@ public class Scenes
 
     static void sound(string name)
     {
-        obj(name, null, 0, 0, 0).AddComponent<AudioSource>();
-        GameObject.Find(name).AddComponent<MSound>();
+        GameObject g = obj(name, null, 0, 0, 0);
+        g.AddComponent<AudioSource>();
+        g.AddComponent<MSound>();
     }
 
     /// <summary>
