@@ -47,10 +47,10 @@ public class cross : MonoBehaviour {
                     // Lifting the pad finger clears all four directions, including any another
                     // finger had set by pressing.
                     if (touchname == "cros_BTN") {
-                            unit.GO_DOWN = false;
-                            unit.GO_LEFT = false;
-                            unit.GO_RIGHT = false;
-                            unit.WantsUp = false;
+                        unit.GO_DOWN = false;
+                        unit.GO_LEFT = false;
+                        unit.GO_RIGHT = false;
+                        unit.WantsUp = false;
                         mapForTouch.Remove (touch.fingerId);
                     } else if (touchname == "fire_btn") {
                         unit.FIRE_BTN = false;
