@@ -119,7 +119,7 @@ public class Game : MScene
     /// A flag is set on key down and cleared on key up, so a held key keeps its flag true across
     /// frames. W drives WantsUp rather than a GO_ flag.
     /// </summary>
-    void Kayboard()
+    void Keyboard()
     {
         //Keyboard Rep
         if (Input.GetKeyDown(KeyCode.D))
@@ -305,7 +305,7 @@ public class Game : MScene
     {
         if (!MApplication.instance.pause)
         {
-            Kayboard();
+            Keyboard();
             Cross();
         
             MoveCam();

@@ -89,18 +89,18 @@ public class Player : MonoBehaviour {
     }
 
     /// <summary>
-    /// Any other T than 1 to 4 falls through as a stop. A blocked direction is turned into 0 so the
-    /// final block stops the hero.
+    /// Any other direction than 1 to 4 falls through as a stop. A blocked direction is turned into 0
+    /// so the final block stops the hero.
     /// </summary>
-    public void SetGo(int T)
+    public void SetGo(int direction)
     {
         // A change of direction first snaps the hero to the centre of its cell, so turns start on
         // the grid.
-        if (T != Direction)
+        if (direction != Direction)
         {
             transform.position = new Vector3(-6 + Map.TileWidth * PosX, -3 + Map.TileHeight * PosY, 0);
         }
-        if (T == 1)
+        if (direction == 1)
         {
             if (Map.Map[PosX, PosY+1] == 0)
             {
@@ -115,11 +115,11 @@ public class Player : MonoBehaviour {
             }
             else
             {
-                T = 0;
+                direction = 0;
             }
         }
 
-        if (T == 2)
+        if (direction == 2)
         {
             if (Map.Map[PosX + 1, PosY] == 0)
             {
@@ -130,11 +130,11 @@ public class Player : MonoBehaviour {
             }
             else
             {
-                T = 0;
+                direction = 0;
             }
         }
 
-        if (T == 3)
+        if (direction == 3)
         {
             if (Map.Map[PosX, PosY - 1] == 0)
             {
@@ -145,12 +145,12 @@ public class Player : MonoBehaviour {
             }
             else
             {
-                T = 0;
+                direction = 0;
             }
         }
 
 
-        if (T == 4)
+        if (direction == 4)
         {
             if (Map.Map[PosX - 1, PosY] == 0)
             {
@@ -161,10 +161,10 @@ public class Player : MonoBehaviour {
             }
             else
             {
-                T = 0;
+                direction = 0;
             }
         }
-        if (T == 0)
+        if (direction == 0)
         {
             stay = "stay";
        

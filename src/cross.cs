@@ -27,7 +27,7 @@ public class cross : MonoBehaviour {
     private void Update () {
         if (!MApplication.instance.pause) {
             if (isDesktop) {
-                Kayboard ();
+                Keyboard ();
                 Mouse();
             } else {
                 Touch ();
@@ -62,8 +62,8 @@ public class cross : MonoBehaviour {
                 }
                 continue;
             }
-            Ray dirr = Camera.main.ScreenPointToRay (touch.position);
-            foreach (RaycastHit2D hit in Physics2D.RaycastAll(dirr.origin, dirr.direction)) {
+            Ray ray = Camera.main.ScreenPointToRay (touch.position);
+            foreach (RaycastHit2D hit in Physics2D.RaycastAll(ray.origin, ray.direction)) {
                 // A press sets one direction without clearing the others, so a second finger can
                 // add a flag on top of an existing one.
                 if (touch.phase == TouchPhase.Began) {
@@ -159,10 +159,10 @@ public class cross : MonoBehaviour {
     /// </summary>
     private void Mouse() {
         if (Input.GetMouseButton (0)) {
-            Ray dirr = Camera.main.ScreenPointToRay (Input.mousePosition);
-            RaycastHit2D[] hit = Physics2D.RaycastAll (dirr.origin, dirr.direction);
-            foreach (RaycastHit2D hitt in hit) {
-                if (hitt.collider.gameObject.name == "cros_d") {
+            Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+            RaycastHit2D[] hits = Physics2D.RaycastAll (ray.origin, ray.direction);
+            foreach (RaycastHit2D hit in hits) {
+                if (hit.collider.gameObject.name == "cros_d") {
                     unit.GO_DOWN = true;
                     unit.GO_LEFT = false;
                     unit.GO_RIGHT = false;
@@ -171,32 +171,32 @@ public class cross : MonoBehaviour {
                     // wherever the cursor is by then.
                     Touchstr = "cros_BTN";
                     break;
-                } else if (hitt.collider.gameObject.name == "cros_l") {
+                } else if (hit.collider.gameObject.name == "cros_l") {
                     unit.GO_LEFT = true;
                     unit.GO_DOWN = false;
                     unit.GO_RIGHT = false;
                     unit.WantsUp = false;
                     Touchstr = "cros_BTN";
                     break;
-                } else if (hitt.collider.gameObject.name == "cros_r") {
+                } else if (hit.collider.gameObject.name == "cros_r") {
                     unit.GO_RIGHT = true;
                     unit.GO_DOWN = false;
                     unit.GO_LEFT = false;
                     unit.WantsUp = false;
                     Touchstr = "cros_BTN";
                     break;
-                } else if (hitt.collider.gameObject.name == "cros_u") {
+                } else if (hit.collider.gameObject.name == "cros_u") {
                     unit.WantsUp = true;
                     unit.GO_DOWN = false;
                     unit.GO_LEFT = false;
                     unit.GO_RIGHT = false;
                     Touchstr = "cros_BTN";
                     break;
-                } else if (hitt.collider.gameObject.name == "fire_btn") {
+                } else if (hit.collider.gameObject.name == "fire_btn") {
                     unit.FIRE_BTN = true;
                     Touchstr = "fire_btn";
                     break;
-                } else if (hitt.collider.gameObject.name == "detonat_btn") {
+                } else if (hit.collider.gameObject.name == "detonat_btn") {
                     unit.DETONATE_BTN = true;
                     Touchstr = "detonat_btn";
                     break;
@@ -226,7 +226,7 @@ public class cross : MonoBehaviour {
     /// Only key edges are used. Holding D and W sets both flags at once, and each is cleared only
     /// by its own key-up.
     /// </summary>
-    private void Kayboard () {
+    private void Keyboard () {
         if (Input.GetKeyDown (KeyCode.D)) {
             unit.GO_RIGHT = true;
         }

@@ -55,7 +55,7 @@ public class monster : MonoBehaviour {
     void Move()
     {
 		Vector3 pos = new Vector3(transform.position.x,transform.position.y);
-		Vector3 positinon = new Vector3(transform.position.x,transform.position.y);
+		Vector3 position = new Vector3(transform.position.x,transform.position.y);
 		// Direction codes: 1 right, 2 up, 3 left, 4 down.
 		switch(Direction){
 		case 1:
@@ -71,7 +71,7 @@ public class monster : MonoBehaviour {
 			pos = new Vector3(transform.position.x,transform.position.y - 1);
 			break;
 		}
-		transform.position = Vector3.MoveTowards (positinon, pos, speed);
+		transform.position = Vector3.MoveTowards (position, pos, speed);
 
 		// Passing half a tile beyond the current cell moves the grid mark into the next cell and
 		// clears the previous one.
