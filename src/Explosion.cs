@@ -50,10 +50,10 @@ public class Explosion : MonoBehaviour {
 			Bonus.transform.parent=GameObject.Find("bonuss").transform;
 			// A bonus is never left on the key or door cell.
 			if(keyObj && keyObj.transform.position==Bonus.transform.position){ //если совпало с координатами ключа сразу удаляем
-				Destroy(Bonus.gameObject); 
+				Destroy(Bonus); 
 			}
 			if(exit==Bonus.transform.position){ //если совпало с координатами входа сразу удаляем
-				Destroy(Bonus.gameObject);
+				Destroy(Bonus);
 			}
 		}
 	}

@@ -52,7 +52,7 @@ public class Game : MScene
         // background.
         GameObject.Find("Back").GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("img/back" + MApplication.instance.TypeGame);
 
-        Pers = GameObject.Find("Pers").gameObject;
+        Pers = GameObject.Find("Pers");
         getButton("PauseBtn").onDown = delegate(MButton button)
         {
             getSound("DownSnd").play();
@@ -73,7 +73,6 @@ public class Game : MScene
         if (MPause.shown) return;
 
         GameObject g             = Instantiate(pause) as GameObject;
-        MPause     p             = g.GetComponent<MPause>();
         // A z of -2 puts the popup nearer the camera than the z-0 game objects, centred on the
         // current view.
         g.transform.position     = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, -2);
@@ -181,38 +180,38 @@ public class Game : MScene
     {
         if (Pers.GetComponent<Player>().GO_DOWN == true)
         {
-            GameObject.Find("cros_d").GetComponent<SpriteRenderer>().renderer.enabled = true;
+            GameObject.Find("cros_d").GetComponent<SpriteRenderer>().enabled = true;
         }
         else
         {
-            GameObject.Find("cros_d").GetComponent<SpriteRenderer>().renderer.enabled = false;
+            GameObject.Find("cros_d").GetComponent<SpriteRenderer>().enabled = false;
         }
 
         if (Pers.GetComponent<Player>().WantsUp == true)
         {
-            GameObject.Find("cros_u").GetComponent<SpriteRenderer>().renderer.enabled = true;
+            GameObject.Find("cros_u").GetComponent<SpriteRenderer>().enabled = true;
         }
         else
         {
-            GameObject.Find("cros_u").GetComponent<SpriteRenderer>().renderer.enabled = false;
+            GameObject.Find("cros_u").GetComponent<SpriteRenderer>().enabled = false;
         }
 
         if (Pers.GetComponent<Player>().GO_LEFT == true)
         {
-            GameObject.Find("cros_l").GetComponent<SpriteRenderer>().renderer.enabled = true;
+            GameObject.Find("cros_l").GetComponent<SpriteRenderer>().enabled = true;
         }
         else
         {
-            GameObject.Find("cros_l").GetComponent<SpriteRenderer>().renderer.enabled = false;
+            GameObject.Find("cros_l").GetComponent<SpriteRenderer>().enabled = false;
         }
 
         if (Pers.GetComponent<Player>().GO_RIGHT == true)
         {
-            GameObject.Find("cros_r").GetComponent<SpriteRenderer>().renderer.enabled = true;
+            GameObject.Find("cros_r").GetComponent<SpriteRenderer>().enabled = true;
         }
         else
         {
-            GameObject.Find("cros_r").GetComponent<SpriteRenderer>().renderer.enabled = false;
+            GameObject.Find("cros_r").GetComponent<SpriteRenderer>().enabled = false;
         }
 
         if (Pers.GetComponent<Player>().FIRE_BTN == true)
@@ -236,8 +235,7 @@ public class Game : MScene
 
     void MoveCam()
     {
-        Camera cameraRef = Camera.main;
-        cameraPos        = cameraRef.transform.position;
+        cameraPos = Camera.main.transform.position;
 
         // The camera follows the player only while half the view fits on both sides inside the
         // map. Otherwise it pins to the edge. With XMin 0 and a view width of 10, camera x never

@@ -86,14 +86,8 @@ public class MApplication
 	
 	private static bool GetBannerFromFile()
 	{
-		
 		try {
-
-			
-		
-			string filename = "banner";
-			
-			return bool.Parse((Resources.Load(filename) as TextAsset).text);
+			return bool.Parse((Resources.Load("banner") as TextAsset).text);
 		}
 		catch ( System.Exception) {
 			Debug.LogError ("Banner file not found");

@@ -20,12 +20,10 @@ public class gen_boom : MonoBehaviour {
 		Map.Map[PosX,PosY] = 0;
 
 		GameObject gObj = Instantiate (Resources.Load ("game/boom")) as GameObject;
-		Transform objTransform = gObj.transform;
 		
 		Vector3 position = new Vector3(-6f + Map.TileWidth * PosX,-3f + Map.TileHeight * PosY,0f);
 		
 		gObj.transform.position = position;
-		objTransform.position = position;
 		
 		gObj.GetComponent<Explosion> ().PosX = PosX;
 		gObj.GetComponent<Explosion> ().PosY = PosY;

@@ -202,7 +202,7 @@ public class map : MonoBehaviour {
 		TileWidth = go.GetComponent<MSprite>().width;
 		TileHeight = go.GetComponent<MSprite>().height;
 
-		Destroy(go.gameObject);
+		Destroy(go);
 
 		MapWidth = TileWidth * sizeX;
 		MapHeight = TileHeight * sizeY;

@@ -43,7 +43,7 @@ public class monster : MonoBehaviour {
 		if (time > 1 / fps){
 			fr++;
 			time = 0;
-			(GetComponent<SpriteRenderer>() as SpriteRenderer).sprite = Resources.Load<Sprite>("img/enemy/enemy" + type.ToString() + "_" + fr.ToString());
+			GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("img/enemy/enemy" + type.ToString() + "_" + fr.ToString());
 			// With frame = 2 the frame counter cycles 0 and 1. Sprite names use the counter value
 			// before it wraps.
 			if(fr > frame - 1){
