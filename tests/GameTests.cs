@@ -8,15 +8,15 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Plays the jobs through the host's scenes and commands, as a player would, with a fixed seed.
+/// Plays the game through the host's scenes and commands, as a player would, with a fixed seed.
 /// With seed 1, level 1's start row is "#P..#": the two cells right of the start are free, then a
 /// pillar; below the start is free, then a brick.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(output);
         Frames.reset();
@@ -101,7 +101,7 @@ public class JobTests
         walk("D", 40);
     }
 
-    // Jobs
+    // Playing each part of the game
 
     [Fact]
     public void menuResetsTheStatsAndOpensSettingsAndLevels()
@@ -295,7 +295,7 @@ public class JobTests
         Assert.Equal(6.4f, Camera.main.orthographicSize, 3);
     }
 
-    // Rules
+    // The rules each part rests on
 
     [Fact]
     public void titleFollowsTheSystemLanguage()
